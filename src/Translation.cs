@@ -139,7 +139,7 @@ namespace com.sap.nw.nwbc.translation.api
 				foreach (var textKV in NwbcTextID.AllInstances)
 				{
 					var textId = textKV.Value;
-					var text = I18N.Get(TRANSLATION_RESOURCE, textId._codeId, loginLang);
+					var text = I18N.Get(TRANSLATION_RESOURCE, textId._translationId, loginLang);
 					if (text.IsSet())
 					{
 						INSTANCE._idToText[textId] = text;
