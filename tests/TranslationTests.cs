@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using com.sap.nw.nwbc.translation.api;
 using com.sap.nw.nwbc.translation.implementation;
 using Xunit;
@@ -103,6 +104,14 @@ namespace com.sap.nw.nwbc.translation.tests
                 Translation.Refilled2 -= counting;
                 Translation.Refilled -= simple;
             }
+        }
+
+        [Fact]
+        public void EveryTextIdHasAnEnglishText()
+        {
+            Translation.Refill_F("en");
+            var ids = typeof(NwbcTextID).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (NwbcTextID)f.GetValue(null)).ToList();
+            Assert.Empty(ids.Where(id => Translation.Get(id).StartsWith("$$UndefinedText_")));
         }
 
         [Fact]
