@@ -57,7 +57,11 @@ namespace com.sap.nw.nwbc.translation.implementation
                 {
                     var fileName = Path.GetFileName(file);
                     var lang = fileName.Substring(star, fileName.Length - pattern.Length + 1).TrimStart('_').ToLowerInvariant();
-                    var texts = lang.Length == 0 ? _master : new Dictionary<string, string>(StringComparer.Ordinal);
+                    var texts = _master;
+                    if (lang.Length > 0)
+                    {
+                        _languages[lang] = texts = new Dictionary<string, string>(StringComparer.Ordinal);
+                    }
                     foreach (var line in File.ReadAllLines(file, Encoding.UTF8))
                     {
                         var split = line.IndexOf('=');
@@ -65,10 +69,6 @@ namespace com.sap.nw.nwbc.translation.implementation
                         {
                             texts[line.Substring(0, split)] = line.Substring(split + 1);
                         }
-                    }
-                    if (lang.Length > 0)
-                    {
-                        _languages[lang] = texts;
                     }
                 }
                 Managers[name] = this;
