@@ -32,6 +32,7 @@ namespace com.sap.nw.nwbc.translation.api
                 case "it": return (x);
                 case "ja": return (x);
                 case "ko": return (x);
+                case "kk": return (x);
                 case "lt": return (x);
                 case "lv": return (x);
                 case "ms": return (x);

@@ -119,6 +119,7 @@ namespace com.sap.nw.nwbc.translation.tests
         {
             Assert.Equal("de", "DE".ToNwbcClientLanguageString());
             Assert.Equal("sh", "sr".ToNwbcClientLanguageString());
+            Assert.Equal("kk", "KK".ToNwbcClientLanguageString());
             Assert.Equal("zf", "zh-Hant".ToNwbcClientLanguageString());
             Assert.Equal("auto", "en-US".ToNwbcClientLanguageString());
         }
