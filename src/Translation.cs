@@ -29,8 +29,6 @@ namespace com.sap.nw.nwbc.translation.api
 
         public static string CurrentLanguage { get; private set; }
 
-        #region existing implementation
-
 		private static readonly Translation INSTANCE = new Translation();
 
 		private readonly Dictionary<NwbcTextID, string> _idToText = new Dictionary<NwbcTextID, string>();
@@ -57,7 +55,7 @@ namespace com.sap.nw.nwbc.translation.api
 				var p = "%" + i.ToString();
 				if (text.Contains(p))
 				{
-					text = text.Replace("%" + i.ToString(), r);
+					text = text.Replace(p, r);
 				}
 				else
 				{
@@ -180,6 +178,5 @@ namespace com.sap.nw.nwbc.translation.api
                 }
 			}
 		}
-        #endregion
     }
 }
